@@ -1,6 +1,7 @@
 using System;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System.Xml;
+using System.CodeDom;
 
 namespace MyBuildProvider.Test
 {
@@ -35,8 +36,6 @@ namespace MyBuildProvider.Test
         [TestMethod()]
         public void GenerateCodeTest()
         {
-            // This test passes as long as GenerateCode throws nothing; the returned compile unit
-            // is never inspected, so wrong output still passes.
             MyCodeGenerator target = new MyCodeGenerator();
             XmlDocument xmlDoc = new XmlDocument();
             // The input covers three column types (Integer, VarChar, DateTime) across two tables,
@@ -63,9 +62,70 @@ namespace MyBuildProvider.Test
                 "</Table>"+
                 "</Tables>"+
                 "</Database>");
-            // Kept only as a target for the result; no assertion reads it.
             System.CodeDom.CodeCompileUnit actual;
             actual = target.GenerateCode(xmlDoc);
+            Assert.AreEqual(1, actual.Namespaces.Count);
+            CodeNamespace ns = actual.Namespaces[0];
+            Assert.AreEqual("MyEntity", ns.Name);
+            Assert.AreEqual(2, ns.Types.Count);
+            AssertProperties(ns.Types[0], "Members",
+                "ID", typeof(int?), "Name", typeof(string), "Email", typeof(string));
+            AssertProperties(ns.Types[1], "WorkItems",
+                "ID", typeof(int?), "Subject", typeof(string), "Remark", typeof(string), "Created_On", typeof(DateTime));
+        }
+
+        /// <summary>
+        ///GenerateCode 的规则：空文档、没有表、没有列、未知类型
+        ///</summary>
+        [TestMethod()]
+        public void GenerateCodeRulesTest()
+        {
+            MyCodeGenerator target = new MyCodeGenerator();
+            try
+            {
+                target.GenerateCode(null);
+                Assert.Fail("A null document must throw ArgumentNullException.");
+            }
+            catch (ArgumentNullException)
+            {
+            }
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.LoadXml("<Database connection=\"\"><Tables /></Database>");
+            Assert.IsNull(target.GenerateCode(xmlDoc));
+            xmlDoc.LoadXml("<Database><Tables>" +
+                "<Table name=\"Empty\" />" +
+                "<Table name=\"Notes\"><Columns><Column name=\"Body\" type=\"Text\" /></Columns></Table>" +
+                "</Tables></Database>");
+            CodeNamespace ns = target.GenerateCode(xmlDoc).Namespaces[0];
+            AssertProperties(ns.Types[0], "Empty");
+            AssertProperties(ns.Types[1], "Notes", "Body", typeof(string));
+        }
+
+        /// <summary>
+        ///Checks that the class holds, for each name and type given, a field "_" plus the
+        ///lower-cased name and a public property of that name and type, and nothing else
+        ///</summary>
+        private static void AssertProperties(CodeTypeDeclaration type, string name, params object[] columns)
+        {
+            Assert.AreEqual(name, type.Name);
+            Assert.AreEqual(columns.Length, type.Members.Count);
+            for (int i = 0; i < columns.Length; i += 2)
+            {
+                string column = (string)columns[i];
+                string typeName = TypeName(new CodeTypeReference((Type)columns[i + 1]));
+                CodeMemberField field = (CodeMemberField)type.Members[i];
+                CodeMemberProperty property = (CodeMemberProperty)type.Members[i + 1];
+                Assert.AreEqual("_" + column.ToLower(), field.Name);
+                Assert.AreEqual(typeName, TypeName(field.Type));
+                Assert.AreEqual(column, property.Name);
+                Assert.AreEqual(typeName, TypeName(property.Type));
+                Assert.AreEqual(MemberAttributes.Public, property.Attributes & MemberAttributes.AccessMask);
+            }
+        }
+
+        private static string TypeName(CodeTypeReference type)
+        {
+            return type.TypeArguments.Count == 0 ? type.BaseType : type.BaseType + "[" + type.TypeArguments[0].BaseType + "]";
         }
     }
 }

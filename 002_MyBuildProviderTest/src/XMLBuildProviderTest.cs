@@ -3,6 +3,9 @@ using System.Security.Permissions;
 using System.Web.Compilation;
 using System.Web;
 using System.Web.UI;
+using System;
+using System.IO;
+using System.Web.Hosting;
 
 namespace MyBuildProvider.Test
 {
@@ -38,14 +41,66 @@ namespace MyBuildProvider.Test
         [TestMethod()]
         public void GenerateCodeTest()
         {
-            XMLBuildProvider target = new XMLBuildProvider();
-            // A null builder means GenerateCode has no output target, so there is nothing
-            // afterwards to check.
-            AssemblyBuilder assemblyBuilder = null; 
-            target.GenerateCode(assemblyBuilder);
-            // Assert.Inconclusive runs on every path, so this test never reports a pass; a run
-            // fails only if GenerateCode throws first.
-            Assert.Inconclusive("无法验证不返回值的方法。");
+            // Default.aspx shows the values it set on the classes that both providers generated.
+            string page = RequestDefaultPage(null);
+            StringAssert.Contains(page, "Members: 1, Alice, alice@example.com");
+            StringAssert.Contains(page, "WorkItems: 2, Write the README, for the build providers, 2026-12-13");
+        }
+
+        /// <summary>
+        ///A malformed definition file fails the site's compilation
+        ///</summary>
+        [TestMethod()]
+        public void GenerateCodeMalformedDefinitionTest()
+        {
+            string page = RequestDefaultPage("<Database><Tables>");
+            StringAssert.Contains(page, "XmlException");
+            Assert.IsFalse(page.Contains("Members: 1"));
+        }
+
+        /// <summary>
+        ///Copies the site 003_MyBuildProviderWeb to a temporary folder, with the providers and
+        ///this assembly in its bin, adds App_Code/Broken.xml when a definition is given, and
+        ///returns what ASP.NET answers for Default.aspx there
+        ///</summary>
+        private static string RequestDefaultPage(string brokenDefinition)
+        {
+            string bin = Path.GetDirectoryName(typeof(XMLBuildProviderTest).Assembly.Location);
+            string source = Path.Combine(bin, "..", "..", "..", "..", "003_MyBuildProviderWeb");
+            string site = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(site, "App_Code"));
+            Directory.CreateDirectory(Path.Combine(site, "bin"));
+            File.Copy(Path.Combine(source, "web.config"), Path.Combine(site, "web.config"));
+            File.Copy(Path.Combine(source, "Default.aspx"), Path.Combine(site, "Default.aspx"));
+            foreach (string file in Directory.GetFiles(Path.Combine(source, "App_Code")))
+            {
+                File.Copy(file, Path.Combine(site, "App_Code", Path.GetFileName(file)));
+            }
+            if (brokenDefinition != null)
+            {
+                File.WriteAllText(Path.Combine(site, "App_Code", "Broken.xml"), brokenDefinition);
+            }
+            foreach (string assembly in new[] { "MyBuildProvider.dll", "MyBuildProviderTest.dll" })
+            {
+                File.Copy(Path.Combine(bin, assembly), Path.Combine(site, "bin", assembly));
+            }
+            SiteHost host = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", site);
+            string page = host.Request("Default.aspx");
+            Directory.Delete(site, true);
+            return page;
+        }
+
+        /// <summary>
+        ///Runs in the site's application domain
+        ///</summary>
+        public class SiteHost : MarshalByRefObject
+        {
+            public string Request(string page)
+            {
+                StringWriter writer = new StringWriter();
+                HttpRuntime.ProcessRequest(new SimpleWorkerRequest(page, "", writer));
+                return writer.ToString();
+            }
         }
 
     }
