@@ -54,8 +54,9 @@ namespace MyBuildProvider {
                 // Add Namespace to codeUnit 
                 code.Namespaces.Add(ns);
             }
-            // Returns null when the file has no Database/Tables/Table nodes.
-            return code;
+            // Returns an empty unit when the file has no Database/Tables/Table nodes, so the
+            // providers add nothing to the build.
+            return code ?? new CodeCompileUnit();
         }
         /// <summary>
         /// Matching is case-sensitive, and any unlisted type falls back to string.

@@ -91,7 +91,7 @@ namespace MyBuildProvider.Test
             }
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.LoadXml("<Database connection=\"\"><Tables /></Database>");
-            Assert.IsNull(target.GenerateCode(xmlDoc));
+            Assert.AreEqual(0, target.GenerateCode(xmlDoc).Namespaces.Count);
             xmlDoc.LoadXml("<Database><Tables>" +
                 "<Table name=\"Empty\" />" +
                 "<Table name=\"Notes\"><Columns><Column name=\"Body\" type=\"Text\" /></Columns></Table>" +

@@ -59,11 +59,21 @@ namespace MyBuildProvider.Test
         }
 
         /// <summary>
+        ///A definition file with no tables adds nothing, and the site still compiles
+        ///</summary>
+        [TestMethod()]
+        public void GenerateCodeNoTablesTest()
+        {
+            string page = RequestDefaultPage("<Database connection=\"\"><Tables /></Database>");
+            StringAssert.Contains(page, "Members: 1, Alice, alice@example.com");
+        }
+
+        /// <summary>
         ///Copies the site 003_MyBuildProviderWeb to a temporary folder, with the providers and
-        ///this assembly in its bin, adds App_Code/Broken.xml when a definition is given, and
+        ///this assembly in its bin, adds App_Code/Extra.xml when a definition is given, and
         ///returns what ASP.NET answers for Default.aspx there
         ///</summary>
-        private static string RequestDefaultPage(string brokenDefinition)
+        private static string RequestDefaultPage(string extraDefinition)
         {
             string bin = Path.GetDirectoryName(typeof(XMLBuildProviderTest).Assembly.Location);
             string source = Path.Combine(bin, "..", "..", "..", "..", "003_MyBuildProviderWeb");
@@ -76,9 +86,9 @@ namespace MyBuildProvider.Test
             {
                 File.Copy(file, Path.Combine(site, "App_Code", Path.GetFileName(file)));
             }
-            if (brokenDefinition != null)
+            if (extraDefinition != null)
             {
-                File.WriteAllText(Path.Combine(site, "App_Code", "Broken.xml"), brokenDefinition);
+                File.WriteAllText(Path.Combine(site, "App_Code", "Extra.xml"), extraDefinition);
             }
             foreach (string assembly in new[] { "MyBuildProvider.dll", "MyBuildProviderTest.dll" })
             {
