@@ -25,11 +25,11 @@ namespace MyBuildProvider {
                             string PropertyName = colNode.Attributes["name"].Value;
                             // Fields are the lowercased name with a leading underscore, so "Id"
                             // and "ID" both give "_id" and collide.
-                            string localVarName = "_" + PropertyName.ToLower();
+                            string fieldName = "_" + PropertyName.ToLower();
                             // There is no way to create auto-implemented properties using CodeDom
-                            CodeMemberField property = new CodeMemberField();
-                            property.Name = localVarName;
-                            property.Type = PropertyType;
+                            CodeMemberField field = new CodeMemberField();
+                            field.Name = fieldName;
+                            field.Type = PropertyType;
                             // Getter and Setter for our Property 
                             CodeMemberProperty codeProperty = new CodeMemberProperty();
                             // Plain Public (no Final) makes the generated C# property virtual.
@@ -38,12 +38,12 @@ namespace MyBuildProvider {
                             codeProperty.Type = PropertyType;
                             // Create code snippet 
                             codeProperty.GetStatements.Add(new CodeSnippetStatement(
-                                "return " + localVarName + ";"));
+                                "return " + fieldName + ";"));
                             // Snippet text is emitted verbatim, so the generated code compiles
                             // only in C# or another language with this syntax.
                             codeProperty.SetStatements.Add(new CodeSnippetStatement(
-                                localVarName + " = value;"));
-                            ctd.Members.Add(property);
+                                fieldName + " = value;"));
+                            ctd.Members.Add(field);
                             ctd.Members.Add(codeProperty);
                         }
                     }
